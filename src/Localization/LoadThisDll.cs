@@ -1,0 +1,9 @@
+namespace Localization
+{
+    public class LoadThisDll
+    {
+        public LoadThisDll()
+        {
+        }
+    }
+}
