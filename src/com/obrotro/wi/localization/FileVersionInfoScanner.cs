@@ -35,6 +35,51 @@ namespace com.obrotro.wi.localization{
 		private const int WORD_LENGTH = 2;
 		private const int DWORD_LENGTH = 4;
 		
+		/// <summary> The VS_FIXEDFILEINFO structure: 13 DWORDs, the signature first.</summary>
+		private const int FIXED_FILE_INFO_LENGTH = 13 * DWORD_LENGTH;
+		private static readonly sbyte[] FIXED_FILE_INFO_SIGNATURE = new sbyte[]{-67, 4, -17, -2};
+		
+		/// <summary> Finds the VS_FIXEDFILEINFO structure in the stream and reads the product
+		/// version from it. The stream is read but not closed.
+		/// 
+		/// </summary>
+		/// <param name="fs">the executable's data.
+		/// </param>
+		/// <returns> the product version (major.minor.build.revision), or null when the stream
+		/// holds no such structure or it cannot be parsed.
+		/// </returns>
+		public virtual System.String parseProductVersion(java.io.InputStream fs)
+		{
+			if (!rewindStreamToAfterByteArray(fs, FIXED_FILE_INFO_SIGNATURE))
+			{
+				return null;
+			}
+			sbyte[] structBytes = new sbyte[FIXED_FILE_INFO_LENGTH];
+			FIXED_FILE_INFO_SIGNATURE.CopyTo(structBytes, 0);
+			int length = FIXED_FILE_INFO_SIGNATURE.Length;
+			try
+			{
+				int count;
+				while (length < structBytes.Length && (count = fs.read(structBytes, length, structBytes.Length - length)) > 0)
+				{
+					length += count;
+				}
+				sbyte[] read = new sbyte[length];
+				System.Array.Copy(structBytes, read, length);
+				return parseFileInfoStruct(read);
+			}
+			catch (System.Exception)
+			{
+				return null;
+			}
+		}
+		
+		/// <summary> Reads the little-endian WORD at the offset.</summary>
+		private int parseVersionNumber(sbyte[] structBytes, int offset)
+		{
+			return (structBytes[offset] & 255) | ((structBytes[offset + 1] & 255) << 8);
+		}
+		
 		/// <summary> Reads through a file until it locates the specified byte array, in
 		/// which case it advances the stream to the end of the array.  Returns
 		/// false if it hits the end of the file without ever locating the
