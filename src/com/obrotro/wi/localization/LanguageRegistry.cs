@@ -101,6 +101,53 @@ namespace com.obrotro.wi.localization{
 			return languages;
 		}
 		
+		/// <summary> Finds the language pack markers of the bundled resources, then of the backup
+		/// location, and registers a pack for each. The first pack found for a locale is kept. A
+		/// marker that cannot be read or is rejected is logged to the diagnostic logger and skipped.
+		/// </summary>
+		public virtual void  discoverLanguagePacks()
+		{
+			ResourceLocation[] locations = new ResourceLocation[]{ResourceLocation.PRIVATE, ResourceLocation.CENTRAL};
+			foreach (ResourceLocation location in locations)
+			{
+				foreach (System.String fileName in getFilesFromResourcePath(location, RESOURCE_FILES_SUB_PATH))
+				{
+					if (!fileName.EndsWith(MARKER_EXTENSION))
+					{
+						continue;
+					}
+					trace("Reading language pack marker " + fileName + " from location " + location);
+					java.io.InputStream stream = null;
+					LocalizableString error = null;
+					try
+					{
+						stream = getStreamFromResourcePath(location, "ResourceFiles", fileName);
+						LanguagePack pack = buildLanguagePack(fileName, stream, location);
+						if (!langPacks.containsKey(pack.getLocale()))
+						{
+							langPacks.put(pack.getLocale(), pack);
+						}
+					}
+					catch (LanguagePackException e)
+					{
+						error = new LocalizableString(bundleFactory, e.getMessageKey(), e.getArgs());
+					}
+					catch (System.Exception)
+					{
+						error = new LocalizableString(bundleFactory, MSG_INVALID_MARKER, fileName);
+					}
+					finally
+					{
+						com.obrotro.wi.util.IOUtilities.close(stream);
+					}
+					if (error != null)
+					{
+						envAdaptor.getDiagnosticLogger().log(MessageType.ERROR, error);
+					}
+				}
+			}
+		}
+		
 		/// <summary> Builds a <code>LanguagePack</code> object from a file's name and content.
 		/// 
 		/// </summary>

@@ -742,4 +742,19 @@ namespace com.obrotro.wi.localization {
         public LanguageManager() {
         }
     }
+
+    /// <summary>
+    /// The language manager a host creates: one registry over the bundled language packs and the
+    /// backup folder named by the configuration.
+    /// </summary>
+    public class LanguageManagerImpl : LanguageManager {
+        public LanguageManagerImpl(com.obrotro.wing.StaticEnvironmentAdaptor envAdaptor, string backupLocationKey,
+            com.obrotro.wi.util.VersionNumber version) {
+            langRegistry = new LanguageRegistry(envAdaptor, backupLocationKey, version);
+        }
+
+        public override void discoverLanguages() {
+            langRegistry.discoverLanguagePacks();
+        }
+    }
 }
