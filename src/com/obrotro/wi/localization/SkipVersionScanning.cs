@@ -204,6 +204,23 @@ namespace com.obrotro.wi.localization {
 
         private static readonly java.util.Map versionDetectedMatchPrefixes;
 
+        /// <summary>
+        /// Private clients sit under ResourceFiles/MPSClients of the web application, so the host
+        /// configures RESOURCE-ROOT:MPSClients as "/ResourceFiles/MPSClients" for their URLs to
+        /// name the files that their streams read.
+        /// </summary>
+        static ClientManager() {
+            RESBUNDLE = "com.obrotro.wi.localization.ClientMessages";
+            CLIENTS_RESOURCE_ROOT = "ResourceFiles";
+            CLIENTS_SUB_PATH = new com.obrotro.wi.util.path.TokenizedPath("ResourceFiles/MPSClients");
+            KEY_COMMON_CLIENTS = "CommonClientsDirectory";
+            MSG_DETECT_VERSION = "CannotDetectClientVersion";
+            versionDetectedMatchPrefixes = new java.util.HashMap();
+            versionDetectedMatchPrefixes.put(com.obrotro.wi.types.ClientPlatform.WINDOWS, "ClientVersion=");
+            versionDetectedMatchPrefixes.put(com.obrotro.wi.types.ClientPlatform.MAC, "ClientVersion=");
+            versionDetectedMatchPrefixes.put(com.obrotro.wi.types.ClientPlatform.LINUX, "ClientVersion=");
+        }
+
         public static bool CLIENTS_TRACING_ENABLED;
         public com.obrotro.wi.util.path.TokenizedPath clientsBackupLocation;
         public java.util.Map clients;
