@@ -149,7 +149,7 @@ public class ClientManagerTests
 		ClientManager manager = Manager();
 
 		Assert.Equal("http://downloads/setup.msi 9.9 True", Describe(manager.getClientPackage(ClientPlatform.WINDOWS, Locale("en"))));
-		Assert.Equal("http://downloads/client.dmg  False", Describe(manager.getClientPackage(ClientPlatform.MAC, Locale("en"))));
+		Assert.Equal("http://downloads/client.dmg  True", Describe(manager.getClientPackage(ClientPlatform.MAC, Locale("en"))));
 		Assert.Equal("  False", Describe(manager.getClientPackage(ClientPlatform.LINUX, Locale("en"))));
 	}
 }

@@ -127,7 +127,11 @@ namespace com.obrotro.wi.localization{
 					}
 					
 					// read the number of bytes needed to fill current buffer!
-					count = fs.read(window, findLength - j, j);
+					int filled = findLength - j;
+					while (filled < findLength && (count = fs.read(window, filled, findLength - filled)) > 0)
+						filled += count;
+					if (filled < findLength)
+						return false;
 						
 					bool succeeded = true;
 					for (int m = findLength; m > 0; m--)

@@ -653,10 +653,9 @@ namespace com.obrotro.wi.localization {
                 version = discoveredVersion;
             }
 
-            // Tests the argument, not the chosen field. A package whose URL comes only from
-            // configuration therefore reports that it is not on the server, and a non-null empty
-            // argument reports that it is.
-            onServer = url != null;
+            // Tests the chosen field, so a URL from the configuration counts and an empty
+            // discovered one does not.
+            onServer = this.url != null;
         }
 
         public virtual string getUrl() {
