@@ -56,14 +56,9 @@ namespace com.obrotro.wi.localization{
 			}
 			sbyte[] structBytes = new sbyte[FIXED_FILE_INFO_LENGTH];
 			FIXED_FILE_INFO_SIGNATURE.CopyTo(structBytes, 0);
-			int length = FIXED_FILE_INFO_SIGNATURE.Length;
 			try
 			{
-				int count;
-				while (length < structBytes.Length && (count = fs.read(structBytes, length, structBytes.Length - length)) > 0)
-				{
-					length += count;
-				}
+				int length = readFully(fs, structBytes, FIXED_FILE_INFO_SIGNATURE.Length);
 				sbyte[] read = new sbyte[length];
 				System.Array.Copy(structBytes, read, length);
 				return parseFileInfoStruct(read);
@@ -78,6 +73,19 @@ namespace com.obrotro.wi.localization{
 		private int parseVersionNumber(sbyte[] structBytes, int offset)
 		{
 			return (structBytes[offset] & 255) | ((structBytes[offset + 1] & 255) << 8);
+		}
+		
+		/// <summary> Reads into the buffer from the offset until it is full or the data ends, as a
+		/// read may return fewer bytes than asked for. Returns how far the buffer is filled.
+		/// </summary>
+		private int readFully(java.io.InputStream fs, sbyte[] buffer, int offset)
+		{
+			int count;
+			while (offset < buffer.Length && (count = fs.read(buffer, offset, buffer.Length - offset)) > 0)
+			{
+				offset += count;
+			}
+			return offset;
 		}
 		
 		/// <summary> Reads through a file until it locates the specified byte array, in
@@ -127,10 +135,8 @@ namespace com.obrotro.wi.localization{
 					}
 					
 					// read the number of bytes needed to fill current buffer!
-					int filled = findLength - j;
-					while (filled < findLength && (count = fs.read(window, filled, findLength - filled)) > 0)
-						filled += count;
-					if (filled < findLength)
+					count = readFully(fs, window, findLength - j);
+					if (count < findLength)
 						return false;
 						
 					bool succeeded = true;
