@@ -105,7 +105,7 @@ namespace com.obrotro.wi.localization{
 		public virtual java.io.InputStream getResourceStream(System.String root, TokenizedPath path)
 		{
 			// Adaptor paths are always rooted with '/', whatever the platform separator.
-			System.String relativePath = '/' + path.toString('/');
+			System.String relativePath = ENVADAPTOR_SEPARATOR + path.toString(ENVADAPTOR_SEPARATOR);
 			trace("Getting input stream for resource of root " + root + " and path " + relativePath);
 			return envAdaptor.getResourceStream(root, relativePath);
 		}
@@ -147,10 +147,9 @@ namespace com.obrotro.wi.localization{
 				// directory detection works before trimming.
 				if (filter.accept(children[i]))
 				{
-					System.String name = children[i];
 					// Trailing '/' marks a directory in adaptor listings and is removed before the
 					// name is returned.
-					temp.Add(Strings.trim(name, "/"));
+					temp.Add(Strings.trim(children[i], "/"));
 				}
 			}
 			return (System.String[]) temp.ToArray(typeof(System.String));
@@ -185,7 +184,7 @@ namespace com.obrotro.wi.localization{
 			{
 				// Unreadable folders are logged and treated as empty rather than failing the whole
 				// scan.
-				LocalizableString ls = new LocalizableString(bundleFactory, MSG_FOLDER_UNACCESSIBLE, (System.Object) path);
+				LocalizableString ls = new LocalizableString(bundleFactory, MSG_FOLDER_UNACCESSIBLE, path);
 				envAdaptor.getDiagnosticLogger().log(MessageType.ERROR, ls);
 				names = null;
 			}
@@ -206,11 +205,11 @@ namespace com.obrotro.wi.localization{
 		/// </returns>
 		private System.String[] listResourcePathRelative(System.String root, TokenizedPath path)
 		{
-			System.String relativePath = '/' + path.toString('/');
+			System.String relativePath = ENVADAPTOR_SEPARATOR + path.toString(ENVADAPTOR_SEPARATOR);
 			// The root path "/" gets no extra separator; any deeper path gets a trailing '/' so
 			// children can be cut by prefix length.
 			if (relativePath.Length > 1)
-				relativePath = relativePath + '/';
+				relativePath = relativePath + ENVADAPTOR_SEPARATOR;
 			System.String[] children = envAdaptor.listResourcePath(root, relativePath);
 			
 			// trim off the path for each of the entries in the list
