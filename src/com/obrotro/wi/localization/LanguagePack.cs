@@ -100,13 +100,13 @@ namespace com.obrotro.wi.localization{
 				return false;
 			}
 			LanguagePack lp = (LanguagePack) o;
-			return Objects.equals((System.Object) locale, (System.Object) lp.locale) && Objects.equals((System.Object) friendlyName, (System.Object) lp.friendlyName) && Objects.equals((System.Object) location, (System.Object) lp.location);
+			return Objects.equals(locale, lp.locale) && Objects.equals(friendlyName, lp.friendlyName) && Objects.equals(location, lp.location);
 		}
 		public override int GetHashCode()
 		{
 			// The null guards below never fire, since the constructor and setters reject null;
 			// only locale is hashed without a guard.
-			int hash1 = ((System.Object) this.locale).GetHashCode();
+			int hash1 = this.locale.GetHashCode();
 			int hash2 = this.friendlyName != null?this.friendlyName.GetHashCode():0;
 			int hash3 = this.location == null?0:this.location.GetHashCode();
 			return hash1 ^ hash2 ^ hash3;
@@ -118,7 +118,7 @@ namespace com.obrotro.wi.localization{
 		/// </summary>
 		public int compareTo(System.Object o)
 		{
-			if ((System.Object) this == o)
+			if (this == o)
 			{
 				return 0;
 			}

@@ -97,8 +97,7 @@ namespace com.obrotro.wi.localization{
 			// Sorts using LanguagePack.compareTo, meaning friendly name first; the map itself has
 			// no order.
 			java.util.Collections.sort(temp);
-			LanguagePack[] languages = (LanguagePack[]) temp.toArray(new LanguagePack[0]);
-			return languages;
+			return (LanguagePack[]) temp.toArray(new LanguagePack[0]);
 		}
 		
 		/// <summary> Finds the language pack markers of the bundled resources, then of the backup
