@@ -37,6 +37,8 @@ namespace com.obrotro.wi.localization{
 		
 		/// <summary> The VS_FIXEDFILEINFO structure: 13 DWORDs, the signature first.</summary>
 		private const int FIXED_FILE_INFO_LENGTH = 13 * DWORD_LENGTH;
+		/// <summary> The structure's signature, 0xFEEF04BD in little-endian order. Bytes are signed here,
+		/// so values above 127 are written as negatives.</summary>
 		private static readonly sbyte[] FIXED_FILE_INFO_SIGNATURE = new sbyte[]{-67, 4, -17, -2};
 		
 		/// <summary> Finds the VS_FIXEDFILEINFO structure in the stream and reads the product
@@ -196,16 +198,15 @@ namespace com.obrotro.wi.localization{
 			
 			int[] versionPieces = new int[4];
 			versionPieces[1] = parseVersionNumber(structBytes, counter);
-			counter += WORD_LENGTH; //move pointer after file version 3rd number
+			counter += WORD_LENGTH; //move pointer after product version 2nd number
 			versionPieces[0] = parseVersionNumber(structBytes, counter);
-			counter += WORD_LENGTH; //move pointer after file version 4th number
+			counter += WORD_LENGTH; //move pointer after product version 1st number
 			versionPieces[3] = parseVersionNumber(structBytes, counter);
-			counter += WORD_LENGTH; //move pointer after file version 1st number
+			counter += WORD_LENGTH; //move pointer after product version 4th number
 			versionPieces[2] = parseVersionNumber(structBytes, counter);
-			counter += WORD_LENGTH; //move pointer after file version 2nd number
+			counter += WORD_LENGTH; //move pointer after product version 3rd number
 			
-			System.String version = versionPieces[0] + "." + versionPieces[1] + "." + versionPieces[2] + "." + versionPieces[3];
-			return version;
+			return versionPieces[0] + "." + versionPieces[1] + "." + versionPieces[2] + "." + versionPieces[3];
 		}
 		
 		/// <summary> Validate the 4 bytes signature present at the beginning of the
@@ -224,11 +225,9 @@ namespace com.obrotro.wi.localization{
 		/// </returns>
 		private bool isSignatureValid(sbyte[] structBytes, int offset)
 		{
-			// Bytes are signed here, so values above 127 are written as negatives.
-			sbyte[] sig = new sbyte[]{-67, 4, -17, -2};
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < FIXED_FILE_INFO_SIGNATURE.Length; i++)
 			{
-				if (structBytes[i + offset] != sig[i])
+				if (structBytes[i + offset] != FIXED_FILE_INFO_SIGNATURE[i])
 				{
 					return false;
 				}
