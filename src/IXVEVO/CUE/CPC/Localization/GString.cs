@@ -112,8 +112,8 @@ namespace IXVEVO.CUE.CPC.Localization
 		// used to be a property, made method so it can be thrown from static context
 		private void GetCurrentLocaleInfo()
 		{
-			string showme = System.Threading.Thread.CurrentThread.CurrentCulture.Name.ToUpper().Replace( '-', '_' );
-			string[] parts = showme.Split( '_' );
+			string cultureName = System.Threading.Thread.CurrentThread.CurrentCulture.Name.ToUpper().Replace( '-', '_' );
+			string[] parts = cultureName.Split( '_' );
 			lang = parts[ 0 ];
 			// A neutral culture such as "en" gives an empty region, so the third section becomes
 			// "EN_". The invariant culture gives an empty language.
@@ -226,7 +226,7 @@ namespace IXVEVO.CUE.CPC.Localization
 									IDictionary c = ( IDictionary )sections[ sectionName ];
 									// The key is used as it stands. Within one file a later
 									// duplicate replaces the earlier one.
-									c[ key ] = val; ;
+									c[ key ] = val;
 								}
 							}
 						}
